@@ -12,6 +12,15 @@ public class SignReward
         Type = type; Value = value;
     }
 }
+
+/// <summary>
+/// The seven day objects of one week, each with a child "check".
+/// </summary>
+[Serializable]
+public class SignRewardObjList
+{
+    public List<GameObject> signRewardObjs = new List<GameObject>();
+}
 public class SigninPanel : MonoBehaviour
 {
     private static SigninPanel instance;

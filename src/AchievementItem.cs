@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AchievementItem : MonoBehaviour {
+
+    public Achievement Achievement;
+    public Enums.AchievementType AchievementType;
+}
