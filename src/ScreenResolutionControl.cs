@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class ScreenResolutionControl : MonoBehaviour {
 	
@@ -20,10 +21,9 @@ public class ScreenResolutionControl : MonoBehaviour {
 	void Start() {
 		// The ratio is width over height, so a 1024x768 screen gives 1.333, which prints as "1.3".
 		DeviceResolution = (float)Screen.width/Screen.height;
-		// With the F1 format the value is rounded to one decimal place, and the result follows the
-		// current culture. On a comma-decimal locale it prints "1,3", so none of the string
-		// constants match and the pedals stay where they are.
-		ResolutionString = DeviceResolution.ToString("F1");  // F1 - округление до однго знака после запятой.
+		// With the F1 format the value is rounded to one decimal place. The invariant culture keeps
+		// the point on a comma-decimal locale, so the string constants still match.
+		ResolutionString = DeviceResolution.ToString("F1", CultureInfo.InvariantCulture);  // F1 - округление до однго знака после запятой.
 		
 		// Only 4:3, 3:2 and 16:10 move the pedals. Every other ratio, including the 16:9 "1.8"
 		// case, keeps the positions laid out in the scene.

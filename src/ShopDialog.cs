@@ -96,8 +96,7 @@ public class ShopDialog : MonoBehaviour
         }
         else
         {
-            // The coin path logs the same message as the gem path.
-            Debug.Log("WatchGemADError");
+            Debug.Log("WatchCoinADError");
         }
         Refresh();
     }

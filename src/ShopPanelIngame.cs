@@ -96,7 +96,7 @@ public class ShopPanelIngame : MonoBehaviour
         }
         else
         {
-            Debug.Log("WatchGemADError");
+            Debug.Log("WatchCoinADError");
         }
         Refresh();
     }
