@@ -1,11 +1,11 @@
 using System;
-using System.IO;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class ScreenTests : SceneTest
+public class JobTests : SceneTest
 {
     [Theory]
     [InlineData(1024, 768, "en-US", 4.7f)]
@@ -14,7 +14,7 @@ public class ScreenTests : SceneTest
     public void PedalsMoveFor43ButNot169InAnyCulture(int width, int height, string culture, float gasX)
     {
         Screen.SetResolution(width, height, true);
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(culture);
+        CultureInfo.CurrentCulture = new CultureInfo(culture);
         Scene.Build();
         Frames(1);
         Assert.Equal(gasX, Find("Gas").position.x);
@@ -108,7 +108,7 @@ public class ScreenTests : SceneTest
         Assert.Same(text.font.material, text.GetComponent<Renderer>().material);
 
         Engine.Clear();
-        System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("ru-RU");
+        CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
         Translatable.Init();
         Scene.Build();
         Assert.Equal("Особая доставка", Find("Stars/Special Delivery Text").GetComponent<TextMesh>().text);
