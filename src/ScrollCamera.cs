@@ -17,13 +17,13 @@ public class ScrollCamera : MonoBehaviour
 
     private void Update()
     {
-        // The names are swapped: viewportMax comes from bounds.min and gives the origin of the
-        // rect. The width and height are max minus min in viewport units.
-        Vector3 viewportMax = Camera.main.WorldToViewportPoint(drawCollider.bounds.min);
-        Vector3 viewportMin = Camera.main.WorldToViewportPoint(drawCollider.bounds.max);
+        // viewportMin gives the origin of the rect. The width and height are max minus min in
+        // viewport units.
+        Vector3 viewportMin = Camera.main.WorldToViewportPoint(drawCollider.bounds.min);
+        Vector3 viewportMax = Camera.main.WorldToViewportPoint(drawCollider.bounds.max);
         // drawCollider must be set through SetDrawCollider before the first Update, because
         // nothing else assigns it.
-        camera.rect = new Rect(viewportMax.x, viewportMax.y, viewportMin.x - viewportMax.x, viewportMin.y - viewportMax.y);
+        camera.rect = new Rect(viewportMin.x, viewportMin.y, viewportMax.x - viewportMin.x, viewportMax.y - viewportMin.y);
     }
 
     public void SetDrawCollider(BoxCollider2D collider)
