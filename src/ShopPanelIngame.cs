@@ -45,9 +45,8 @@ public class ShopPanelIngame : MonoBehaviour
         DDService.TryRefreshADTime();
         RefreshForbbidenIcon();
 
-        // The 5 is a fixed display cap. It is not read from the counter's own limit.
-        gemADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"), PlayerProgression.GemADTimes, 5);
-        coinADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"), PlayerProgression.CoinADTimes, 5);
+        gemADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"), PlayerProgression.GemADTimes, DDService.ADLimit);
+        coinADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"), PlayerProgression.CoinADTimes, DDService.ADLimit);
     }
 
     public void RefreshForbbidenIcon()
