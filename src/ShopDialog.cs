@@ -24,7 +24,7 @@ public class ShopDialog : MonoBehaviour
         }
     }
 
-    #region MonoBehth
+    #region MonoBehaviour
     public void OnEnable()
     {
         Refresh();

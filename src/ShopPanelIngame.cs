@@ -24,7 +24,7 @@ public class ShopPanelIngame : MonoBehaviour
         }
     }
 
-    #region MonoBehth
+    #region MonoBehaviour
     public void OnEnable()
     {
         Refresh();
