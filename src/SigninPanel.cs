@@ -81,7 +81,7 @@ public class SigninPanel : MonoBehaviour
         RefreshRewards();
         if (VkSDK.OpenAd)
         {
-            (transform.FindChild("Share Board")).gameObject.SetActive(true);
+            transform.FindChild("Share Board").gameObject.SetActive(true);
             RefreshForbbidenIcon();
             // The icon is re-checked every second because CanShareReward depends on the clock and
             // on the ad SDK.
@@ -89,7 +89,7 @@ public class SigninPanel : MonoBehaviour
         }
         else
         {
-            (transform.FindChild("Share Board")).gameObject.SetActive(false);
+            transform.FindChild("Share Board").gameObject.SetActive(false);
         }
 	}
 
@@ -153,7 +153,7 @@ public class SigninPanel : MonoBehaviour
         // use the day that was just claimed.
         Transform signItemTransform = rewardObjects[currentWeek].signRewardObjs[PlayerProgression.CurrentSigninDay].transform;
         signItemTransform.FindChild("check").gameObject.SetActive(true);
-        star_Particle.transform.position = signItemTransform.transform.position;
+        star_Particle.transform.position = signItemTransform.position;
         star_Particle.Play();
 
         PlayerProgression.CurrentSigninDay++;

@@ -56,7 +56,7 @@ public class Stars : MonoBehaviour {
 
                             SliceBottom.transform.FindChild("Icon").GetComponent<SpriteRenderer>().sprite = UIManagerGame.instance.BallSackIcon;
                             // The special-delivery caption shows only on a BallSack level.
-                            SpecialDeliveryText.transform.GetComponent<MeshRenderer>().enabled = true;
+                            SpecialDeliveryText.GetComponent<MeshRenderer>().enabled = true;
                         }
                     }
     }
