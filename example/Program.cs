@@ -60,7 +60,7 @@ public static class Program
         Console.WriteLine("ShopPanelIngame: '{0}', '{1}', gem ad forbidden {2}, coin ad forbidden {3}", ShopPanelIngame.Instance.gemADText.text, ShopPanelIngame.Instance.coinADText.text,
             ShopPanelIngame.Instance.gemAdForbbidenIcon.activeSelf, ShopPanelIngame.Instance.coinAdForbbidenIcon.activeSelf);
         Transform button = Find("Signin Panel/Reward Board/Sign in Button");
-        int week = PlayerProgression.ClamiedFirstWeak ? 1 : 0;
+        int week = PlayerProgression.ClaimedFirstWeek ? 1 : 0;
         Console.WriteLine("SigninPanel: button disabled {0}, colour {1}, '{2}' shown, week {3} checks {4}, particles playing {5}",
             button.GetComponent<Button>().Disabled, button.FindChild("sprite object/sprite").GetComponent<SpriteRenderer>().color,
             button.FindChild("sprite object/signed_text").gameObject.activeSelf ? "signed_text" : "signin_text", week,

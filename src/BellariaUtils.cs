@@ -37,7 +37,7 @@ public static class BellariaUtils
         {
             PlayerPrefs.SetInt("Vehicle" + i, PlayerProgression.Vehicles[i].Bought ? 1 : 0);
         }
-        PlayerPrefs.SetInt("ClamiedFirstWeak", PlayerProgression.ClamiedFirstWeak ? 1 : 0);
+        PlayerPrefs.SetInt("ClamiedFirstWeak", PlayerProgression.ClaimedFirstWeek ? 1 : 0);
         PlayerPrefs.SetInt("CurrentSigninDay", PlayerProgression.CurrentSigninDay);
         PlayerPrefs.SetInt("TotalSigninDay", PlayerProgression.TotalSigninDay);
         SetTime("NextSignRefreshTime", PlayerProgression.NextSignRefreshTime);
@@ -59,7 +59,7 @@ public static class BellariaUtils
         {
             PlayerProgression.Vehicles[i].Bought = PlayerPrefs.GetInt("Vehicle" + i, PlayerProgression.Vehicles[i].Bought ? 1 : 0) == 1;
         }
-        PlayerProgression.ClamiedFirstWeak = PlayerPrefs.GetInt("ClamiedFirstWeak", PlayerProgression.ClamiedFirstWeak ? 1 : 0) == 1;
+        PlayerProgression.ClaimedFirstWeek = PlayerPrefs.GetInt("ClamiedFirstWeak", PlayerProgression.ClaimedFirstWeek ? 1 : 0) == 1;
         PlayerProgression.CurrentSigninDay = PlayerPrefs.GetInt("CurrentSigninDay", PlayerProgression.CurrentSigninDay);
         PlayerProgression.TotalSigninDay = PlayerPrefs.GetInt("TotalSigninDay", PlayerProgression.TotalSigninDay);
         PlayerProgression.NextSignRefreshTime = GetTime("NextSignRefreshTime", PlayerProgression.NextSignRefreshTime);

@@ -11,7 +11,7 @@ public static class PlayerProgression
     public static Vehicle[] Vehicles = Enumerable.Range(0, 6).Select(i => new Vehicle()).ToArray();
     public static PlayerStats Stats = new PlayerStats();
 
-    public static bool ClamiedFirstWeak;
+    public static bool ClaimedFirstWeek;
     public static int CurrentSigninDay;
     public static int TotalSigninDay;
     public static DateTime NextSignRefreshTime;

@@ -59,7 +59,7 @@ public class SigninPanel : MonoBehaviour
     {
         // The player is on week 1 once the first-week car has been claimed, and stays there from
         // then on.
-        currentWeek = (PlayerProgression.ClamiedFirstWeak) ? 1 : 0;
+        currentWeek = PlayerProgression.ClaimedFirstWeek ? 1 : 0;
         DateTime currentTime = DateTime.Now;
         // A positive span means the next sign-in time has passed.
         TimeSpan nextSignTimeState = currentTime.Subtract(PlayerProgression.NextSignRefreshTime);
@@ -189,7 +189,7 @@ public class SigninPanel : MonoBehaviour
                 // For a car reward, Value indexes into Vehicles. Marking the first week as claimed
                 // moves every later calendar to week 1.
                 PlayerProgression.Vehicles[reward.Value].Bought = true;
-                PlayerProgression.ClamiedFirstWeak = true;
+                PlayerProgression.ClaimedFirstWeek = true;
                 break;
             default:
                 break;

@@ -124,7 +124,7 @@ public class ProgressTests : SceneTest
         Scene.Build();
         SignButton.gameObject.SendMessage("OnMouseUpAsButton");
         Assert.True(PlayerProgression.Vehicles[5].Bought);
-        Assert.True(PlayerProgression.ClamiedFirstWeak);
+        Assert.True(PlayerProgression.ClaimedFirstWeek);
 
         Engine.Clear();
         PlayerProgression.NextSignRefreshTime = DateTime.Now.AddHours(-1);
