@@ -55,11 +55,11 @@ public class StatsDialog : MonoBehaviour {
         // children down.
         for (int m = 1; m < transformCount; m++)
         {
-            Transform achievemntItemTransform = AchievementsHolder.GetChild(1);
+            Transform achievementItemTransform = AchievementsHolder.GetChild(1);
             // Detaching before Destroy matters because Destroy is deferred to the end of the
             // frame. Without it, childCount below would still include the old items.
-            achievemntItemTransform.parent = null;
-            Destroy(achievemntItemTransform.gameObject);
+            achievementItemTransform.parent = null;
+            Destroy(achievementItemTransform.gameObject);
         }
         List<Achievement> finishedAchievements = new List<Achievement>();
         foreach (Achievement achievement in AchievementManager.Achievements)
