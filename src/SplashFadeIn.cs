@@ -4,7 +4,7 @@ public class SplashFadeIn : MonoBehaviour {
 
     public float Delay = 0;
 
-    float i = 0;
+    float brightness = 0;
 
     public bool IsFading = true;
     public float Speed = 1;
@@ -35,15 +35,15 @@ public class SplashFadeIn : MonoBehaviour {
             {
 
 
-                if (i < 1.0f)
+                if (brightness < 1.0f)
                 {
-                    this.gameObject.renderer.material.SetColor("_Color", new Color(i,i,i));
-                    i += Speed * Time.deltaTime;
+                    this.gameObject.renderer.material.SetColor("_Color", new Color(brightness,brightness,brightness));
+                    brightness += Speed * Time.deltaTime;
                 }
 
                 else
                 {
-                    // This clamps to exactly white, because the last step of i may land past 1 or
+                    // This clamps to exactly white, because the last step of brightness may land past 1 or
                     // just below it.
                     this.gameObject.renderer.material.SetColor("_Color", new Color(1, 1, 1));
                 }
