@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class JobTests : SceneTest
+public class ScriptTests : SceneTest
 {
     [Theory]
     [InlineData(1024, 768, "en-US", 4.7f)]
